@@ -1,0 +1,64 @@
+using blogMVC.Models;
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using blogMVC.Controllers;
+using System.IO;
+
+namespace blogMVC.Areas.admin.Controllers
+{
+    [Authorize]
+    public class AboutController : Controller
+    {
+        public ActionResult Index()
+        {
+            using (blogMVC.Models.blogEntities db = new Models.blogEntities())
+            {
+                var modell = db.hakkimizda.FirstOrDefault();
+                return View(modell);
+            }
+
+        }
+
+
+        public ActionResult HakkimizdaGuncelle()
+        {
+            using (blogMVC.Models.blogEntities db = new Models.blogEntities())
+            {
+                var modell = db.hakkimizda.First();
+                return View(modell);
+            }
+
+        }
+
+
+        [HttpPost]
+        public ActionResult Kaydet(hakkimizda GelenVeri)
+        {
+            using (blogMVC.Models.blogEntities db = new Models.blogEntities())
+            {
+                var modell = db.hakkimizda.First();
+
+
+                if (!ModelState.IsValid)
+                {
+                    return View("HakkimizdaGuncelle", GelenVeri);
+                }
+                if (GelenVeri.resimDosyasi != null)
+                {
+                    GelenVeri.resim = Seo.DosyaAdiDuzenle(GelenVeri.resimDosyasi.FileName);
+                    GelenVeri.resimDosyasi.SaveAs(Path.Combine(Server.MapPath("~/Content/img"), Path.GetFileName(GelenVeri.resim)));
+                }
+
+                db.Entry(modell).CurrentValues.SetValues(GelenVeri);
+                db.SaveChanges();
+                TempData["hakkimizdaGuncelle"] = " ";
+                return RedirectToAction("index", "about");
+            }
+
+        }
+
+        
+    }
+}
