@@ -1,0 +1,11 @@
+CREATE TABLE anasayfa (id INTEGER PRIMARY KEY AUTOINCREMENT, baslik TEXT, altBaslik TEXT, resim TEXT, yazi TEXT, gorunurluk BIT, sira INT);
+CREATE TABLE hakkimizda (id INTEGER PRIMARY KEY AUTOINCREMENT, resim TEXT, tanitimBaslik TEXT, tanitimAltBaslik TEXT, tanitimYazisi TEXT);
+CREATE TABLE kullanicilar (id INTEGER PRIMARY KEY AUTOINCREMENT, kullaniciAdi TEXT, parola TEXT, yetki TINYINT);
+CREATE TABLE yazilar (id INTEGER PRIMARY KEY AUTOINCREMENT, baslik TEXT, altBaslik TEXT, resim TEXT, yazi TEXT, gorunurluk BIT NOT NULL, sira INT);
+INSERT INTO anasayfa VALUES (1, 'Yazılarımız', 'Son yazılar', 'bos.png', 'Blogdaki yazıları okuyun.', 1, 2);
+INSERT INTO anasayfa VALUES (2, 'Hoş Geldiniz', 'Kişisel blog', 'bos.png', 'Bu blogun anasayfası.', 1, 1);
+INSERT INTO anasayfa VALUES (3, 'Gizli Bölüm', 'Gösterilmez', 'bos.png', 'Bu bölüm gizli.', 0, 3);
+INSERT INTO hakkimizda VALUES (1, 'bos.png', 'Hakkımızda', 'Biz kimiz', '<p>Bu blog <strong>yazılım</strong> üzerine.</p>');
+INSERT INTO kullanicilar VALUES (1, 'admin', '0192023a7bbd73250516f069df18b500', 1);
+INSERT INTO yazilar VALUES (1, 'İlk Yazı', 'Merhaba dünya', 'bos.png', '<p>İlk yazının <em>metni</em>.</p>', 1, 2);
+INSERT INTO yazilar VALUES (2, 'Taslak Yazı', 'Henüz yayında değil', 'bos.png', '<p>Taslak.</p>', 0, 1);

@@ -1,0 +1,1 @@
+<%@ Application Inherits="blogMVC.MvcApplication" Language="C#" %>
