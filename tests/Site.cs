@@ -25,15 +25,11 @@ public class Site : IDisposable
         }
     }
 
-    public static HttpClient Client() => new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
-        { BaseAddress = new Uri("http://127.0.0.1:8091") };
-
-    public (HttpStatusCode Status, string Body, string Path) Get(string path, HttpContent form = null, HttpClient client = null)
+    public (HttpStatusCode Status, string Body, string Path) Get(string path)
     {
         try
         {
-            client ??= Client();
-            var response = (form == null ? client.GetAsync(path) : client.PostAsync(path, form)).Result;
+            var response = new HttpClient().GetAsync("http://127.0.0.1:8091" + path).Result;
             return (response.StatusCode, response.Content.ReadAsStringAsync().Result, response.RequestMessage.RequestUri.PathAndQuery);
         }
         catch (AggregateException) { return (0, null, null); }
