@@ -54,7 +54,7 @@ namespace blogMVC.Areas.admin.Controllers
                 db.Entry(modell).CurrentValues.SetValues(GelenVeri);
                 db.SaveChanges();
                 TempData["hakkimizdaGuncelle"] = " ";
-                return RedirectToAction("index", "about");
+                return RedirectToAction("Index", "About");
             }
 
         }

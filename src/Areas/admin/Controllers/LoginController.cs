@@ -22,7 +22,7 @@ namespace blogMVC.Areas.admin.Controllers
 
             if (!ModelState.IsValid)
             {
-                return View("index", kullaniciFormu);
+                return View("Index", kullaniciFormu);
             }
 
             var sifre = Sifreleme.MD5Olustur(kullaniciFormu.parola);
@@ -36,10 +36,10 @@ namespace blogMVC.Areas.admin.Controllers
                     {
                         return Redirect(ReturnUrl);
                     }
-                    return RedirectToAction("/index", "Blog");
+                    return RedirectToAction("Index", "Blog");
                 }
                 ViewBag.Hata = "Wrong Username or Password !!!";
-                return View("index");
+                return View("Index");
             }
 
         }
