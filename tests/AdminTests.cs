@@ -26,10 +26,10 @@ public class AdminTests(Site site)
         return c;
     }
 
-    // Posts the form of the page as a browser would: its hidden id and resim, the given fields and an optional image file.
+    // Posts the form of the page as a browser would: its hidden token, id and resim, the given fields and an optional image file.
     (HttpStatusCode Status, string Body, string Path) Gonder(HttpClient c, string sayfa, string dosya, params string[] alanlar)
     {
-        var form = new MultipartFormDataContent { { new StringContent(Deger(sayfa, "id")), "id" }, { new StringContent(Deger(sayfa, "resim")), "resim" } };
+        var form = new MultipartFormDataContent { { new StringContent(Deger(sayfa, "__RequestVerificationToken")), "__RequestVerificationToken" }, { new StringContent(Deger(sayfa, "id")), "id" }, { new StringContent(Deger(sayfa, "resim")), "resim" } };
         for (var i = 0; i < alanlar.Length; i += 2) form.Add(new StringContent(alanlar[i + 1]), alanlar[i]);
         if (dosya != null) form.Add(new ByteArrayContent(new byte[] { 1, 2, 3 }), "resimDosyasi", dosya);
         return site.Post(c, Hedef(sayfa), form);
@@ -48,6 +48,7 @@ public class AdminTests(Site site)
         Assert.Contains("Wrong Username or Password !!!", Giris(c, "admin", "yanlis", adres).Body);
         Assert.Equal("/admin/About", Giris(c, "admin", "admin123", adres).Path);
         Assert.Equal("/admin/Blog", Giris(new HttpClient(), "admin", "admin123").Path);
+        Assert.Equal("/admin/Blog", Giris(new HttpClient(), "admin", "admin123", "/admin/Login?ReturnUrl=http%3a%2f%2fexample.invalid%2f").Path);
     }
 
     [Fact]
@@ -64,6 +65,7 @@ public class AdminTests(Site site)
         var c = Admin();
         var sayfa = site.Get("/admin/Blog/Yeni", c).Body;
         Assert.Contains(WebUtility.HtmlEncode("Lütfen Resim Yükleyin"), Yazi(c, sayfa, "Resimsiz Yazi").Body);
+        Assert.DoesNotContain("Sahte Yazi", Yazi(c, sayfa.Replace("__Request", ""), "Sahte Yazi", "sahte.png").Body);
         Assert.Contains("Yeni Deneme Yazisi", Yazi(c, sayfa, "Yeni Deneme Yazisi", "Yeni Resim.png").Body);
         Assert.Contains("Yeni Deneme Yazisi", site.Get("/blog").Body);
         Assert.True(File.Exists(Path.Combine(site.Dir, "Content/img/Yeni-Resim.png")));
@@ -83,8 +85,12 @@ public class AdminTests(Site site)
         var c = Admin();
         var liste = Yazi(c, site.Get("/admin/Blog/Yeni", c).Body, "Silinecek Yazi", "sil.png").Body;
         var id = Regex.Match(liste, @"Silinecek Yazi</td>.*?Sil/(\d+)", RegexOptions.Singleline).Groups[1].Value;
-        Assert.DoesNotContain("Silinecek Yazi", site.Get("/admin/Blog/Sil/" + id, c).Body);
-        Assert.Equal(HttpStatusCode.NotFound, site.Get("/admin/Blog/Sil/" + id, c).Status);
+        site.Get("/admin/Blog/Sil/" + id, c);
+        site.Post(c, "/admin/Blog/Sil/" + id, new StringContent(""));
+        Assert.Contains("Silinecek Yazi", site.Get("/admin/Blog", c).Body);
+        var form = new[] { KeyValuePair.Create("__RequestVerificationToken", Deger(liste, "__RequestVerificationToken")) };
+        Assert.DoesNotContain("Silinecek Yazi", site.Post(c, "/admin/Blog/Sil/" + id, new FormUrlEncodedContent(form)).Body);
+        Assert.Equal(HttpStatusCode.NotFound, site.Post(c, "/admin/Blog/Sil/" + id, new FormUrlEncodedContent(form)).Status);
         Assert.Equal(HttpStatusCode.NotFound, site.Get("/admin/Blog/Guncelle/" + id, c).Status);
     }
 
@@ -93,8 +99,9 @@ public class AdminTests(Site site)
     {
         var c = Admin();
         var sayfa = site.Get("/admin/About/HakkimizdaGuncelle", c).Body;
-        Assert.Contains("Hakkımızda güncellendi", Gonder(c, sayfa, null, "tanitimBaslik", "Yeni Tanitim", "tanitimAltBaslik", "Biz kimiz",
-            "tanitimYazisi", "<p>Bu blog <strong>yazılım</strong> üzerine.</p>").Body);
+        var alanlar = new[] { "tanitimBaslik", "Yeni Tanitim", "tanitimAltBaslik", "Biz kimiz", "tanitimYazisi", "<p>Bu blog <strong>yazılım</strong> üzerine.</p>" };
+        Assert.DoesNotContain("Hakkımızda güncellendi", Gonder(c, sayfa.Replace("__Request", ""), null, alanlar).Body);
+        Assert.Contains("Hakkımızda güncellendi", Gonder(c, sayfa, null, alanlar).Body);
         Assert.Contains("<h1>Yeni Tanitim</h1>", site.Get("/about").Body);
     }
 }

@@ -34,6 +34,7 @@ namespace blogMVC.Areas.admin.Controllers
 
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Kaydet(hakkimizda GelenVeri)
         {
             using (blogMVC.Models.blogEntities db = new Models.blogEntities())
@@ -48,6 +49,7 @@ namespace blogMVC.Areas.admin.Controllers
                 if (GelenVeri.resimDosyasi != null)
                 {
                     GelenVeri.resim = Seo.DosyaAdiDuzenle(GelenVeri.resimDosyasi.FileName);
+                    if (System.IO.File.Exists(Server.MapPath("~/Content/img/" + GelenVeri.resim))) GelenVeri.resim = Guid.NewGuid() + "-" + GelenVeri.resim;
                     GelenVeri.resimDosyasi.SaveAs(Path.Combine(Server.MapPath("~/Content/img"), Path.GetFileName(GelenVeri.resim)));
                 }
 

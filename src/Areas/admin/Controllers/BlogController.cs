@@ -41,6 +41,8 @@ namespace blogMVC.Areas.admin.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Kaydet(yazilar gelenYazi)
         {
             if (!ModelState.IsValid)
@@ -59,6 +61,7 @@ namespace blogMVC.Areas.admin.Controllers
                         return View("YaziForm", gelenYazi);
                     }
                     string FileName = Seo.DosyaAdiDuzenle(gelenYazi.resimDosyasi.FileName);
+                    if (System.IO.File.Exists(Server.MapPath("~/Content/img/" + FileName))) FileName = Guid.NewGuid() + "-" + FileName;
                     gelenYazi.resim = FileName;
                     db.yazilar.Add(gelenYazi);
                     gelenYazi.resimDosyasi.SaveAs(Path.Combine(Server.MapPath("~/Content/img"), Path.GetFileName(gelenYazi.resim)));
@@ -70,9 +73,14 @@ namespace blogMVC.Areas.admin.Controllers
                 else
                 {
                     var model = db.yazilar.Find(gelenYazi.id);
+                    if (model == null)
+                    {
+                        return HttpNotFound();
+                    }
                     if (gelenYazi.resimDosyasi != null)
                     {
                         string yeniResim = Seo.DosyaAdiDuzenle(gelenYazi.resimDosyasi.FileName);
+                        if (System.IO.File.Exists(Server.MapPath("~/Content/img/" + yeniResim))) yeniResim = Guid.NewGuid() + "-" + yeniResim;
                         gelenYazi.resim = yeniResim;
                         gelenYazi.resimDosyasi.SaveAs(Path.Combine(Server.MapPath("~/Content/img"), Path.GetFileName(gelenYazi.resim)));
                     }
@@ -86,6 +94,8 @@ namespace blogMVC.Areas.admin.Controllers
             }
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Sil(int id)
         {
             using (blogMVC.Models.blogEntities db = new Models.blogEntities())

@@ -32,7 +32,7 @@ namespace blogMVC.Areas.admin.Controllers
                 if (bilgiler != null)
                 {
                     FormsAuthentication.SetAuthCookie(bilgiler.kullaniciAdi, kullaniciFormu.RememberMe);
-                    if (!string.IsNullOrEmpty(ReturnUrl))
+                    if (Url.IsLocalUrl(ReturnUrl))
                     {
                         return Redirect(ReturnUrl);
                     }
