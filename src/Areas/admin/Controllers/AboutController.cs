@@ -15,8 +15,8 @@ namespace blogMVC.Areas.admin.Controllers
         {
             using (blogMVC.Models.blogEntities db = new Models.blogEntities())
             {
-                var modell = db.hakkimizda.FirstOrDefault();
-                return View(modell);
+                var model = db.hakkimizda.FirstOrDefault();
+                return View(model);
             }
 
         }
@@ -26,8 +26,8 @@ namespace blogMVC.Areas.admin.Controllers
         {
             using (blogMVC.Models.blogEntities db = new Models.blogEntities())
             {
-                var modell = db.hakkimizda.First();
-                return View(modell);
+                var model = db.hakkimizda.First();
+                return View(model);
             }
 
         }
@@ -39,7 +39,7 @@ namespace blogMVC.Areas.admin.Controllers
         {
             using (blogMVC.Models.blogEntities db = new Models.blogEntities())
             {
-                var modell = db.hakkimizda.First();
+                var model = db.hakkimizda.First();
 
 
                 if (!ModelState.IsValid)
@@ -53,7 +53,7 @@ namespace blogMVC.Areas.admin.Controllers
                     GelenVeri.resimDosyasi.SaveAs(Path.Combine(Server.MapPath("~/Content/img"), Path.GetFileName(GelenVeri.resim)));
                 }
 
-                db.Entry(modell).CurrentValues.SetValues(GelenVeri);
+                db.Entry(model).CurrentValues.SetValues(GelenVeri);
                 db.SaveChanges();
                 TempData["hakkimizdaGuncelle"] = " ";
                 return RedirectToAction("Index", "About");
